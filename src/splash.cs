@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using AudienceNetwork;
+
+public class splash : MonoBehaviour {
+
+    public static string BannerId;
+    public static string InterstitialId;
+
+    public GameObject loading,privacy,tick,ok;
+
+    
+	// Use this for initialization
+	void Start () {
+
+
+        loading.SetActive(true);
+
+        // The loading panel stays up for 2 seconds before the main menu scene loads.
+        Invoke("func1",2);
+
+	}
+	void func1()
+    {
+       Application.LoadLevel ("main_menu");
+    }
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+  
+}
