@@ -56,9 +56,9 @@ public class level_selection : MonoBehaviour
         if (PlayerPrefs.GetInt("SelectMode") == 1)
         {
             hl = PlayerPrefs.GetInt("HighestLevel1");
-            // HighestLevelN counts enabled buttons from the first: 2 enables levels 1 and 2, and 0
-            // enables none.
-            for (int s = 0; s < hl; s++)
+            // HighestLevelN is the highest level completed: the buttons run from the first to one
+            // past it, so 0 enables level 1 and 2 enables all three.
+            for (int s = 0; s <= hl; s++)
             {
                 level_btn[s].GetComponent<Button>().interactable = true;
             }
@@ -66,7 +66,7 @@ public class level_selection : MonoBehaviour
         else if (PlayerPrefs.GetInt("SelectMode") == 2)
         {
             hl = PlayerPrefs.GetInt("HighestLevel2");
-            for (int s = 0; s < hl; s++)
+            for (int s = 0; s <= hl; s++)
             {
                 level_btn[s].GetComponent<Button>().interactable = true;
             }
@@ -74,7 +74,7 @@ public class level_selection : MonoBehaviour
         else if (PlayerPrefs.GetInt("SelectMode") == 3)
         {
             hl = PlayerPrefs.GetInt("HighestLevel3");
-            for (int s = 0; s < hl; s++)
+            for (int s = 0; s <= hl; s++)
             {
                 level_btn[s].GetComponent<Button>().interactable = true;
             }
