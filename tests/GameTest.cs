@@ -63,7 +63,9 @@ public abstract class GameTest
 
     protected static T Get<T>() where T : Component => Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);
 
-    protected static bool[] LevelButtons() => new[] { "level1", "level2", "level3" }.Select(n => Obj(n).GetComponent<Button>().interactable).ToArray();
+    protected static bool Enabled(string name) => Obj(name).GetComponent<Button>().interactable;
+
+    protected static bool[] LevelButtons() => new[] { "level1", "level2", "level3" }.Select(Enabled).ToArray();
 
     protected static string Output(Action action)
     {
@@ -92,6 +94,20 @@ public abstract class GameTest
         Load("game_play");
         Get<playUI>().press_ok();
         return Get<player>();
+    }
+
+    /// <summary>
+    /// A keyboard character, dropped into a scene with the body and animator it needs, started.
+    /// </summary>
+    protected static GameObject Hero()
+    {
+        Load("level_end");
+        var hero = new GameObject("hero");
+        hero.AddComponent<Rigidbody>();
+        hero.AddComponent<Animator>();
+        hero.AddComponent<character_controller>();
+        Engine.Frame(0.02f);
+        return hero;
     }
 
     protected static void Contact(string message, string tag)

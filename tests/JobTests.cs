@@ -67,13 +67,13 @@ public class JobTests : GameTest
             }
         }
         Shows(0);
-        Assert.False(Obj("back_btn").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(Enabled("back_btn"));
         for (int i = 1; i < 6; i++)
         {
             g.next_gun();
             Shows(i);
         }
-        Assert.False(Obj("next_btn").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(Enabled("next_btn"));
         g.next_gun();
         Shows(5);
         for (int i = 4; i >= 0; i--)
@@ -81,8 +81,8 @@ public class JobTests : GameTest
             g.back_gun();
             Shows(i);
         }
-        Assert.True(Obj("next_btn").GetComponent<UnityEngine.UI.Button>().interactable);
-        Assert.False(Obj("back_btn").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.True(Enabled("next_btn"));
+        Assert.False(Enabled("back_btn"));
     }
 
     [Fact]
@@ -415,12 +415,9 @@ public class JobTests : GameTest
     [Fact]
     public void Keyboard_character_walks_runs_jogs_turns_and_jumps()
     {
-        Load("level_end");
-        var hero = new GameObject("hero");
-        hero.AddComponent<Rigidbody>();
-        var anim = hero.AddComponent<Animator>();
-        var c = hero.AddComponent<character_controller>();
-        Engine.Frame(0.02f);
+        var hero = Hero();
+        var anim = hero.GetComponent<Animator>();
+        var c = hero.GetComponent<character_controller>();
 
         Input.axes["Vertical"] = 1;
         Wait(1);

@@ -85,12 +85,8 @@ public class RuleTests : GameTest
     [Fact]
     public void Inside_a_cube_space_climbs_and_leaving_hops_off()
     {
-        Load("level_end");
-        var hero = new GameObject("hero");
-        hero.AddComponent<Rigidbody>();
-        var anim = hero.AddComponent<Animator>();
-        hero.AddComponent<character_controller>();
-        Engine.Frame(0.02f);
+        var hero = Hero();
+        var anim = hero.GetComponent<Animator>();
         Engine.Contact(hero, "OnTriggerEnter", new GameObject("cube") { tag = "cube" });
         Key("space");
         Assert.True(anim.GetBool("is_climb"));
