@@ -78,6 +78,8 @@ static bool Run(string[] w)
         {
             Engine.Contact(receiver, contacts[contact + 1], other);
         }
+        // Contacts come in the physics step of a frame.
+        Engine.Frame(0.02f);
     }
     else if (w[0] == "add" && w.Length > 2)
     {
