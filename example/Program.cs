@@ -33,14 +33,6 @@ while ((line = Console.ReadLine()) != null)
     }
 }
 
-static void Wait(float seconds)
-{
-    for (int i = 0; i < Math.Round(seconds / 0.02); i++)
-    {
-        Engine.Frame(0.02f);
-    }
-}
-
 static bool Run(string[] w)
 {
     var active = Engine.objects.Where(o => o.activeInHierarchy).ToList();
@@ -48,7 +40,7 @@ static bool Run(string[] w)
     int contact = Array.IndexOf(contacts, w[0]);
     if (w[0] == "wait" && w.Length == 2)
     {
-        Wait(float.Parse(w[1]));
+        Host.Wait(float.Parse(w[1]));
     }
     else if (w[0] == "tilt" && w.Length == 2)
     {
@@ -56,16 +48,11 @@ static bool Run(string[] w)
     }
     else if (w[0] == "swipe" && w.Length == 2)
     {
-        Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
-        Engine.Frame(0.02f);
-        Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(0, float.Parse(w[1])) } };
-        Engine.Frame(0.02f);
-        Input.touches = new Touch[0];
+        Host.Swipe(float.Parse(w[1]));
     }
     else if (w[0] == "key" && w.Length == 2)
     {
-        Input.keysDown.Add(w[1]);
-        Engine.Frame(0.02f);
+        Host.Key(w[1]);
     }
     else if (w[0] == "axis" && w.Length == 3)
     {
@@ -142,5 +129,40 @@ static void Show(List<GameObject> active)
             });
         }
         Console.WriteLine("  " + obj.name + (held.Count > 0 ? ": " + string.Join(", ", held) : ""));
+    }
+}
+
+/// <summary>
+/// The host's input over frames of 0.02 s, which the tests use too.
+/// </summary>
+public static class Host
+{
+    public static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / 0.02); i++)
+        {
+            Engine.Frame(0.02f);
+        }
+    }
+
+    /// <summary>
+    /// A key down for one frame.
+    /// </summary>
+    public static void Key(string name)
+    {
+        Input.keysDown.Add(name);
+        Engine.Frame(0.02f);
+    }
+
+    /// <summary>
+    /// A touch that begins, and a frame later ends dy pixels higher.
+    /// </summary>
+    public static void Swipe(float dy)
+    {
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+        Engine.Frame(0.02f);
+        Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(0, dy) } };
+        Engine.Frame(0.02f);
+        Input.touches = new Touch[0];
     }
 }

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 // The engine and the game keep static state, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,20 +37,6 @@ public abstract class GameTest
     protected static void Load(string scene)
     {
         SceneManager.LoadScene(scene);
-        Engine.Frame(0.02f);
-    }
-
-    protected static void Wait(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / 0.02); i++)
-        {
-            Engine.Frame(0.02f);
-        }
-    }
-
-    protected static void Key(string name)
-    {
-        Input.keysDown.Add(name);
         Engine.Frame(0.02f);
     }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using n_level_handeling;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 /// <summary>
 /// One test a job of the game, in the order of the job list.

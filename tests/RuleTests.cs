@@ -1,6 +1,7 @@
 using n_level_handeling;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 /// <summary>
 /// The rules and branches that the jobs rest on.
@@ -64,18 +65,12 @@ public class RuleTests : GameTest
     {
         Ride(1, 1);
         var anim = Obj("characcter").GetComponent<Animator>();
-        bool Swipe(float dy)
-        {
-            Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
-            Engine.Frame(0.02f);
-            Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(0, dy) } };
-            Engine.Frame(0.02f);
-            Input.touches = new Touch[0];
-            return anim.GetBool("is_jump");
-        }
-        Assert.False(Swipe(30));
-        Assert.False(Swipe(-100));
-        Assert.True(Swipe(100));
+        Swipe(30);
+        Assert.False(anim.GetBool("is_jump"));
+        Swipe(-100);
+        Assert.False(anim.GetBool("is_jump"));
+        Swipe(100);
+        Assert.True(anim.GetBool("is_jump"));
         Wait(0.9f);
         Assert.True(anim.GetBool("is_jump"));
         Wait(0.1f);
