@@ -50,9 +50,9 @@ static bool Run(string[] w)
     {
         Host.Swipe(float.Parse(w[1]));
     }
-    else if (w[0] == "key" && w.Length == 2)
+    else if (w[0] == "key" && (w.Length == 2 || w.Length == 3))
     {
-        Host.Key(w[1]);
+        Host.Key(w[1], w.Length == 3 ? float.Parse(w[2]) : 0.02f);
     }
     else if (w[0] == "axis" && w.Length == 3)
     {
@@ -146,12 +146,14 @@ public static class Host
     }
 
     /// <summary>
-    /// A key down for one frame.
+    /// A key that goes down and is held for the given seconds, one frame if none are given.
     /// </summary>
-    public static void Key(string name)
+    public static void Key(string name, float seconds = 0.02f)
     {
         Input.keysDown.Add(name);
-        Engine.Frame(0.02f);
+        Input.keysHeld.Add(name);
+        Wait(seconds);
+        Input.keysHeld.Remove(name);
     }
 
     /// <summary>

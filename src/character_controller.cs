@@ -22,6 +22,7 @@ public class character_controller : MonoBehaviour
     bool JoggingInput;
     Quaternion targetRoatation;
     bool is_jump_press;
+    bool jumpInput;
 
     public bool is_walk;
     public bool is_backandSideWalk;
@@ -53,14 +54,15 @@ public class character_controller : MonoBehaviour
 
     /// <summary>
     /// Read in Update because GetKeyDown is only true for the frame the key went down; FixedUpdate
-    /// can miss that frame.
+    /// can miss that frame, so the space press is kept until the next physics step reads it.
     /// </summary>
     void GetInput()
     {
         farwadInput = Input.GetAxis("Vertical");
         turnInput = Input.GetAxis("Horizontal");
-        runInput = Input.GetKeyDown(KeyCode.LeftShift);
-        JoggingInput = Input.GetKeyDown(KeyCode.LeftControl);
+        runInput = Input.GetKey(KeyCode.LeftShift);
+        JoggingInput = Input.GetKey(KeyCode.LeftControl);
+        jumpInput |= Input.GetKeyDown("space");
     }
 
     // Update is called once per frame
@@ -156,7 +158,7 @@ public class character_controller : MonoBehaviour
         }
 
         //Jump
-        if (Input.GetKeyDown("space") && !is_jump_press)
+        if (jumpInput && !is_jump_press)
         {
             is_jump_press = true;
             //jump
@@ -177,6 +179,7 @@ public class character_controller : MonoBehaviour
             // Lifts the body one unit at once, separately from any physics force.
             transform.Translate(0, 1f, 0);
         }
+        jumpInput = false;
 
         if (is_climb_up)
         {

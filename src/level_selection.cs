@@ -26,7 +26,7 @@ public class level_selection : MonoBehaviour
     void Start ()
     {
         // The ad is created half a second later; picking a level before that leaves interstitialAd
-        // null.
+        // null, and no Audience Network ad is shown.
         StartCoroutine(ini_add());
         set_btn();
        
@@ -107,7 +107,7 @@ public class level_selection : MonoBehaviour
         }   
         else
         {
-           interstitialAd.Show();
+           interstitialAd?.Show();
         }
     }
 

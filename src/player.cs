@@ -227,6 +227,7 @@ public class player : MonoBehaviour {
             Invoke("load_next", 3);
 
             movementSpeed = 0;
+            temp = 0;
 
             is_death = true;
 
@@ -252,6 +253,7 @@ public class player : MonoBehaviour {
             Invoke("load_next", 3);
 
             movementSpeed = 0;
+            temp = 0;
             is_death = true;
         }
     }

@@ -424,8 +424,11 @@ public class JobTests : GameTest
         Wait(1);
         Assert.Equal(12, hero.transform.position.z, 2);
         Assert.True(anim.GetBool("is_walk"));
-        Key("LeftShift");
+        float z = hero.transform.position.z;
+        Key("LeftShift", 1);
         Assert.True(anim.GetBool("is_run"));
+        // Held shift runs at 10 a second for as long as it is held.
+        Assert.Equal(z + 10, hero.transform.position.z, 2);
         Key("LeftControl");
         Assert.True(c.is_jogging);
         Input.axes["Vertical"] = 0;
@@ -439,7 +442,10 @@ public class JobTests : GameTest
         Input.axes["Horizontal"] = 0;
 
         float y = hero.transform.position.y;
-        Key("space");
+        // Pressed in a frame too short for a physics step, space still jumps in the next step.
+        Input.keysDown.Add("space");
+        Engine.Frame(0.01f);
+        Engine.Frame(0.01f);
         Assert.True(anim.GetBool("is_jump"));
         Assert.Equal(y + 1, hero.transform.position.y, 3);
         Wait(1);

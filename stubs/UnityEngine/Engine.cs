@@ -34,8 +34,13 @@ namespace UnityEngine
         // Summed float steps fall just short of whole seconds.
         const double Slack = 1e-4;
 
+        // The physics step, in game time, and when the last one ran.
+        const float FixedStep = 0.02f;
+        static double physics;
+
         /// <summary>
-        /// One frame of step seconds: Update and FixedUpdate, due Invokes and coroutines, due
+        /// One frame of step seconds: Update, then FixedUpdate for each physics step that falls
+        /// due in it (none in a frame shorter than the step), due Invokes and coroutines, due
         /// Destroys and a pending scene load, then Start for the scripts that are new, so that each
         /// has started before its first Update and before the player can press anything.
         /// </summary>
@@ -43,11 +48,21 @@ namespace UnityEngine
         {
             Time.deltaTime = step * Time.timeScale;
             now += Time.deltaTime;
-            foreach (var script in Scripts().Where(started.Contains).ToList())
+            var running = Scripts().Where(started.Contains).ToList();
+            foreach (var script in running)
             {
                 Call(script, "Update");
-                Call(script, "FixedUpdate");
             }
+            float frame = Time.deltaTime;
+            Time.deltaTime = FixedStep;
+            for (; physics + FixedStep <= now + Slack; physics += FixedStep)
+            {
+                foreach (var script in running)
+                {
+                    Call(script, "FixedUpdate");
+                }
+            }
+            Time.deltaTime = frame;
             foreach (var timer in timers.ToList())
             {
                 GameObject owner = timer.owner.gameObject;
@@ -164,7 +179,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Input state that the host sets; a key is down for the one frame after it is pressed.
+    /// Input state that the host sets; a key is down for the one frame after it is pressed, and held
+    /// until it is let go.
     /// </summary>
     public static class Input
     {
@@ -173,6 +189,7 @@ namespace UnityEngine
         public static Vector3 acceleration { get; set; }
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static readonly HashSet<string> keysDown = new HashSet<string>();
+        public static readonly HashSet<string> keysHeld = new HashSet<string>();
 
         public static float GetAxis(string axisName)
         {
@@ -187,6 +204,11 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key)
         {
             return GetKeyDown(key.ToString());
+        }
+
+        public static bool GetKey(KeyCode key)
+        {
+            return keysHeld.Contains(key.ToString());
         }
     }
 
