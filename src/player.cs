@@ -19,7 +19,7 @@ public class player : MonoBehaviour {
     public int movementSpeed;
     public Text t_distance;
     public Text t_coin;
-    float temp;
+    float tilt;
     int i_dist;
     bool left_side=false;
     bool right_side=false;
@@ -125,7 +125,7 @@ public class player : MonoBehaviour {
         // and tilt sampling while paused. Both literals must stay equal.
         if (Time.timeScale != 0.000001f && !is_death)
             {
-                temp = Input.acceleration.x;
+                tilt = Input.acceleration.x;
                 
                 transform.position += Vector3.forward  * Time.deltaTime * movementSpeed;
 
@@ -133,20 +133,20 @@ public class player : MonoBehaviour {
 
             // Tilt is applied raw each frame. Movement toward a side is blocked while touching
             // that side's rail: side_bar sets right_side, side_bar2 sets left_side.
-            if(temp > 0  )
+            if(tilt > 0  )
             {
                 if(!right_side)
                 {
-                    transform.Translate(temp ,0,0);
+                    transform.Translate(tilt ,0,0);
                 }else if(right_side)
                 {
                     transform.Translate(0 ,0,0);
                 }
-            }else if(temp< 0)
+            }else if(tilt< 0)
             {
                    if(!left_side)
                 {
-                    transform.Translate(temp ,0,0);
+                    transform.Translate(tilt ,0,0);
                 }else if(left_side)
                 {
                     transform.Translate(0 ,0,0);
@@ -227,7 +227,7 @@ public class player : MonoBehaviour {
             Invoke("load_next", 3);
 
             movementSpeed = 0;
-            temp = 0;
+            tilt = 0;
 
             is_death = true;
 
@@ -253,7 +253,7 @@ public class player : MonoBehaviour {
             Invoke("load_next", 3);
 
             movementSpeed = 0;
-            temp = 0;
+            tilt = 0;
             is_death = true;
         }
     }
