@@ -17,10 +17,10 @@ public class splash : MonoBehaviour {
         loading.SetActive(true);
 
         // The loading panel stays up for 2 seconds before the main menu scene loads.
-        Invoke("func1",2);
+        Invoke("load_main_menu",2);
 
 	}
-	void func1()
+	void load_main_menu()
     {
        Application.LoadLevel ("main_menu");
     }
