@@ -16,11 +16,11 @@ public class character_controller : MonoBehaviour
     Rigidbody rBody;
     bool is_climb_up;
 
-    float farwadInput;
+    float forwardInput;
     float turnInput;
     bool runInput;
     bool JoggingInput;
-    Quaternion targetRoatation;
+    Quaternion targetRotation;
     bool is_jump_press;
     bool jumpInput;
 
@@ -37,10 +37,10 @@ public class character_controller : MonoBehaviour
     {
         // Rotation is accumulated into this field so turning builds on the previous frame instead
         // of snapping back.
-        targetRoatation = transform.rotation;
+        targetRotation = transform.rotation;
         rBody = GetComponent<Rigidbody>();
         anim = GetComponent<Animator>();
-        farwadInput = turnInput = 0;
+        forwardInput = turnInput = 0;
         is_walk = false;
         runInput = false;
         JoggingInput = false;
@@ -58,7 +58,7 @@ public class character_controller : MonoBehaviour
     /// </summary>
     void GetInput()
     {
-        farwadInput = Input.GetAxis("Vertical");
+        forwardInput = Input.GetAxis("Vertical");
         turnInput = Input.GetAxis("Horizontal");
         runInput = Input.GetKey(KeyCode.LeftShift);
         JoggingInput = Input.GetKey(KeyCode.LeftControl);
@@ -73,7 +73,7 @@ public class character_controller : MonoBehaviour
 
     public Quaternion TargetRotation
     {
-        get { return targetRoatation; }
+        get { return targetRotation; }
     }
 
     /// <summary>
@@ -108,13 +108,13 @@ public class character_controller : MonoBehaviour
             }
 
             //Walking and rotating
-            else if (farwadInput > 0.1)
+            else if (forwardInput > 0.1)
             {
                 anim.SetBool("is_walk", true);
                 is_walk = true;
                 transform.Translate(Vector3.forward * forwardVal * Time.deltaTime);
             }
-            else if (farwadInput < -0.1)
+            else if (forwardInput < -0.1)
             {
                 anim.SetBool("is_walk", true);
                 is_walk = true;
@@ -126,15 +126,15 @@ public class character_controller : MonoBehaviour
                 is_walk = true;
                 // Degrees per second scaled by axis, e.g. 100 * 0.5 * 0.02 = 1 degree in one 0.02
                 // s step.
-                targetRoatation *= Quaternion.AngleAxis(rotateVal * turnInput * Time.deltaTime, Vector3.up);
-                transform.rotation = targetRoatation;
+                targetRotation *= Quaternion.AngleAxis(rotateVal * turnInput * Time.deltaTime, Vector3.up);
+                transform.rotation = targetRotation;
             }
             else if (turnInput < -0.1)
             {
                 is_walk = true;
                 anim.SetBool("is_walk", true);
-                targetRoatation *= Quaternion.AngleAxis(rotateVal * turnInput * Time.deltaTime, Vector3.up);
-                transform.rotation = targetRoatation;
+                targetRotation *= Quaternion.AngleAxis(rotateVal * turnInput * Time.deltaTime, Vector3.up);
+                transform.rotation = targetRotation;
             }
             else if (is_run && is_walk)
             {
