@@ -436,16 +436,16 @@ public class gun_selection : MonoBehaviour
         not_enough_cash.SetActive(false);
     }
     /// <summary>
-    /// Takes red_coin from the saved TotalCash and refreshes every cash label, e.g. 750 - 500
+    /// Takes price from the saved TotalCash and refreshes every cash label, e.g. 750 - 500
     /// leaves 250.
     /// </summary>
-    void purchase_gun(int red_coin)
+    void purchase_gun(int price)
     {
         click_sound();
         cashBar.SetActive(false);
         buyBtn.SetActive(false);
         // The caller checks the balance first, so this never drops below zero.
-        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - red_coin);
+        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price);
         for (int s = 0; s < total_cash.Length; s++)
         {
             total_cash[s].GetComponent<Text>().text = PlayerPrefs.GetInt("TotalCash").ToString();
