@@ -27,7 +27,7 @@ public class level_selection : MonoBehaviour
     {
         // The ad is created half a second later; picking a level before that leaves interstitialAd
         // null, and no Audience Network ad is shown.
-        StartCoroutine(ini_add());
+        StartCoroutine(init_ad());
         set_btn();
        
     }
@@ -38,7 +38,7 @@ public class level_selection : MonoBehaviour
 	
 	}
 
-    IEnumerator ini_add()
+    IEnumerator init_ad()
     {
         yield return new WaitForSeconds(0.5f);
         interstitialAd = new InterstitialAd(main_UI.InterstitialId);
