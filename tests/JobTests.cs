@@ -5,7 +5,7 @@ using Xunit;
 using static Host;
 
 /// <summary>
-/// One test a job of the game, in the order of the job list.
+/// One test for each thing the game does, from the splash to the keyboard character.
 /// </summary>
 public class JobTests : GameTest
 {

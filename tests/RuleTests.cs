@@ -4,7 +4,7 @@ using Xunit;
 using static Host;
 
 /// <summary>
-/// The rules and branches that the jobs rest on.
+/// The rules and branches that the game rests on.
 /// </summary>
 public class RuleTests : GameTest
 {
